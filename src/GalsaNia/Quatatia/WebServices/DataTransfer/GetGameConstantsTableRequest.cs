@@ -1,0 +1,11 @@
+namespace GalsaNia.Quatatia.WebServices.DataTransfer
+{
+	public class GetGameConstantsTableRequest
+	{
+		
+		public GetGameConstantsTableRequest ()
+		{
+		}
+		
+	}
+}

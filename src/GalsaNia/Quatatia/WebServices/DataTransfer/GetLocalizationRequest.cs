@@ -1,0 +1,12 @@
+namespace GalsaNia.Quatatia.WebServices.DataTransfer
+{
+	public class GetLocalizationRequest
+	{
+		
+		public GetLocalizationRequest ()
+		{
+		}
+		
+		public string hash {get;set;}
+	}
+}

@@ -1,0 +1,10 @@
+namespace GalsaNia.Quatatia.WebServices.DataTransfer
+{
+	public class GetLocalizationTableRequest
+	{
+		
+		public GetLocalizationTableRequest ()
+		{
+		}
+	}
+}
