@@ -20,7 +20,7 @@ public class PaymentCommunication : MonoBehaviour {
 	public static PaymentCommunication Instance { get; private set; }
 	
 	private string PaymentUrl {
-		get { return "https://payments.example/mobile/mobilepay.php"; }
+		get { return System.Environment.GetEnvironmentVariable("PAYMENT_URL") ?? "https://payments.example/mobile/mobilepay.php"; }
 	}
 
 	public IEnumerator PaymentRequest(int userId, int gameId, string country, int server, int payArtId, string packageId, string shopReceipt)

@@ -1,0 +1,6 @@
+namespace GalsaNia.Quatatia.User
+{
+	public class ReceivedXp
+	{
+	}
+}

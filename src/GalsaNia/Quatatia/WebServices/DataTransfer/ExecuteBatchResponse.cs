@@ -1,0 +1,6 @@
+namespace GalsaNia.Quatatia.WebServices.DataTransfer
+{
+	public class ExecuteBatchResponse
+	{
+	}
+}
