@@ -16,7 +16,7 @@ public class StandInServer : IDisposable
 {
 	readonly HttpListener listener = new HttpListener();
 
-	public readonly JObject Results = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server-data.json")));
+	readonly JObject results = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server-data.json")));
 
 	public bool Paid;
 
@@ -58,7 +58,7 @@ public class StandInServer : IDisposable
 	string Rpc(JObject call)
 	{
 		var answer = new JObject { ["id"] = call["id"] };
-		var result = Results[(string)call["source"]]?[(string)call["method"]];
+		var result = results[(string)call["source"]]?[(string)call["method"]];
 		if (result == null)
 			answer["error"] = new JObject { ["code"] = -32601, ["message"] = "Method not found: " + call["source"] + "." + call["method"] };
 		else

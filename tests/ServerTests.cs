@@ -82,6 +82,7 @@ public class ServerTests
 	public void LocalizationComesByHashAndItsPartsFillLoca()
 	{
 		var answer = Answer(util.getLocalization, () => util.GetLocalization("loca-12", "en"));
+		Assert.Equal("loca-12", answer.hash);
 		Assert.Equal("Welcome to the zoo", answer.value);
 		var part = Answer(util.getLocalizationPart, () => util.GetLocalizationPart(100, 0, null, "en"));
 		Assert.Equal("Buy diamonds", part.Loca["payment_header"]);
