@@ -139,6 +139,15 @@ public class ServerTests
 	}
 
 	[Theory]
+	[InlineData("{'id':1,'error':{'message':'exception in handler','code':-32000}}")]
+	[InlineData("{'id':1,'result':null,'error':{'message':'exception in handler','code':-32000}}")]
+	public void ErrorNamingAnExceptionReachesTheErrorEvent(string answer)
+	{
+		var events = Game.Run(park.getParkSimulation, () => park.getParkSimulation.HandleResult(answer));
+		Assert.Equal(-32000, Assert.IsType<WebError>(events.Last()).code);
+	}
+
+	[Theory]
 	[InlineData("0", false)]
 	[InlineData("null", false)]
 	[InlineData("{'amount':20}", true)]

@@ -35,7 +35,9 @@ namespace GalsaNia.Quatatia.WebServices
 			Logger.ResetTime();
 			
 			try {
-				PrehandleResult(resultText);
+				if(!PrehandleResult(resultText)) {
+					return;
+				}
 				var jsonRequest = RemoteServices.Converter.DeserializeObject<JsonRpcResponse<T>>(resultText);
 				if(jsonRequest == null) {
 					FireError(new WebError() { message = "the response is empty, not deserializeable and/or wrong formatted:" + resultText});
@@ -93,7 +95,7 @@ namespace GalsaNia.Quatatia.WebServices
 			if (resultText.Contains("exception"))
 			{
 				var jsonRequest = RemoteServices.Converter.DeserializeObject<JsonRpcResponse<JToken>>(resultText);
-				if(jsonRequest.result["exception"] != null)
+				if(jsonRequest.result is JObject && jsonRequest.result["exception"] != null)
 				{
 					if(jsonRequest.result["exception"]["forceRestart"] != null && ((IEnumerable<JToken>)jsonRequest.result["exception"]["forceRestart"]).Value<bool>())
 					{
