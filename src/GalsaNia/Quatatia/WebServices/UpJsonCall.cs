@@ -38,13 +38,13 @@ namespace GalsaNia.Quatatia.WebServices
 				if(!PrehandleResult(resultText)) {
 					return;
 				}
-				var jsonRequest = RemoteServices.Converter.DeserializeObject<JsonRpcResponse<T>>(resultText);
-				if(jsonRequest == null) {
+				var jsonResponse = RemoteServices.Converter.DeserializeObject<JsonRpcResponse<T>>(resultText);
+				if(jsonResponse == null) {
 					FireError(new WebError() { message = "the response is empty, not deserializeable and/or wrong formatted:" + resultText});
-				} else if(jsonRequest.error != null) {
-					FireError(JsonRpcErrorToWebError(jsonRequest.error));
+				} else if(jsonResponse.error != null) {
+					FireError(JsonRpcErrorToWebError(jsonResponse.error));
 				} else {
-					FireResult(jsonRequest.result);
+					FireResult(jsonResponse.result);
 				}
 			} catch(Exception e){
 				
@@ -94,14 +94,14 @@ namespace GalsaNia.Quatatia.WebServices
 		{
 			if (resultText.Contains("exception"))
 			{
-				var jsonRequest = RemoteServices.Converter.DeserializeObject<JsonRpcResponse<JToken>>(resultText);
-				if(jsonRequest.result is JObject && jsonRequest.result["exception"] != null)
+				var jsonResponse = RemoteServices.Converter.DeserializeObject<JsonRpcResponse<JToken>>(resultText);
+				if(jsonResponse.result is JObject && jsonResponse.result["exception"] != null)
 				{
-					if(jsonRequest.result["exception"]["forceRestart"] != null && ((IEnumerable<JToken>)jsonRequest.result["exception"]["forceRestart"]).Value<bool>())
+					if(jsonResponse.result["exception"]["forceRestart"] != null && jsonResponse.result["exception"]["forceRestart"].Value<bool>())
 					{
-						FireServerFault(new WebError() { message = (string)jsonRequest.result["exception"]["message"].ToString() });
+						FireServerFault(new WebError() { message = jsonResponse.result["exception"]["message"].ToString() });
 					} else {
-						ServiceLocator.Instance.GetService<IMessageBus>().Publish(new ShowErrorMessage(this, Loca.Get("error_main_global_error_text") + ":\n" + jsonRequest.result["exception"].ToString()));
+						ServiceLocator.Instance.GetService<IMessageBus>().Publish(new ShowErrorMessage(this, Loca.Get("error_main_global_error_text") + ":\n" + jsonResponse.result["exception"].ToString()));
 						return true;
 					}
 					return false;
@@ -113,14 +113,13 @@ namespace GalsaNia.Quatatia.WebServices
 		
 		private WebMessagePostData buildPostData(int requestId, params object[] parameters)
 		{
-			WebMessagePostData postData = new WebMessagePostData()
+			return new WebMessagePostData()
 			{
 				method = Method,
 				id = requestId,
 				source = Service.Name,
 				@params = parameters
 			};
-			return postData;
 		}
 	}
 }

@@ -16,8 +16,7 @@ namespace GalsaNia.Quatatia.WebServices.DataTransfer
 		{
 			if(reader.TokenType == JsonToken.Integer && reader.Value is long)
 			{
-				long l = (long)reader.Value;
-				if(l == 0)
+				if((long)reader.Value == 0)
 				{
 					return null;
 				}
